@@ -1,0 +1,62 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
+{
+    /// <summary>
+    /// A Label whose height follows its text, wrapped at its current width.
+    /// </summary>
+    internal class WrapLabel:Label
+    {
+        public WrapLabel() 
+        {
+            this.SizeChanged += new EventHandler(WrapLabel_SizeChanged);
+        }
+
+        public override string Text
+        {
+            get
+            {
+                return base.Text;
+            }
+            set
+            {
+                base.Text = value;
+
+                SetControlSize(this, this.Text.Split('\n'));
+            }
+        }
+
+        private void WrapLabel_SizeChanged(object sender, EventArgs e)
+        {
+            // Re-measures when the width changes; setting an unchanged size raises no further
+            // event, so the handler does not loop.
+            SetControlSize(this, this.Text.Split('\n'));
+        }
+
+        private void SetControlSize(Control label, string[] strLines)
+        {
+            Graphics g = label.CreateGraphics();
+            int width = label.Width;
+            if (width == 0)
+                width = this.Width;
+            int totalHeight = 0;
+            int totalCount = 0;
+            foreach (string s in strLines)
+            {
+                s.Trim('\r');
+                // Rows per line: measured width / label width + 1, e.g. 500 px in 200 px gives 3.
+                int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
+                totalHeight += (int)label.Font.GetHeight(g) * count;
+                totalCount += count;
+            }
+            label.Size = new Size(width, totalHeight);
+        }
+        protected override void OnClick(EventArgs e)
+        {
+            this.Focus();
+            base.OnClick(e);
+        }
+    }
+}
