@@ -276,8 +276,8 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         }
 
         /// <summary>
-        /// Each department gets a Survey built from this table; replies are set first so every
-        /// survey sees the same expected answers.
+        /// Each department gets a Survey built from this table and stored under it; replies are
+        /// set first so every survey sees the same expected answers.
         /// </summary>
         public void ReleaseToSurvey()
         {
@@ -285,6 +285,8 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             foreach (var item in departmentList)
             {
                 Survey survey = new Survey(this, item);
+                survey.Parent = this;
+                survey.Save();
             }
         }
 
@@ -395,6 +397,23 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             if (items.Contains(item))
                 return;
             items.Add(item);
+        }
+
+        public void Remove(IInquiryItem item)
+        {
+            if (!items.Contains(item))
+                return;
+            items.Remove(item);
+        }
+
+        /// <summary>
+        /// A new item of this table's type; it joins the table only through AddItem.
+        /// </summary>
+        public IInquiryItem CreateItem()
+        {
+            InquiryItem item = new InquiryItem();
+            item.SurveyType = this.SurveyType;
+            return item;
         }
         #endregion
         #region IInquirySet Members

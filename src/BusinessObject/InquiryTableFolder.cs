@@ -7,6 +7,7 @@ using ZENROVIA.Common.PermissionTree;
 using ZENROVIA.Audit.Budget.Contracts;
 using ZENROVIA.Audit.Budget.Contracts.DTO;
 using ZENROVIA.Plover.Log;
+using ZENROVIA.Audit.Investigation.Interface;
 
 namespace ZENROVIA.Audit.Investigation.BusinessObject
 {

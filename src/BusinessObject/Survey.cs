@@ -4,7 +4,6 @@ using ZENROVIA.Audit.Budget.Contracts.DTO;
 using ZENROVIA.Common.PermissionTree;
 using ZENROVIA.Audit.Investigation.Interface;
 using ZENROVIA.Audit.Budget.Contracts;
-using ZENROVIA.Plover.Extension.Xml;
 using ZENROVIA.Plover.Utils;
 using ZENROVIA.Plover.Protocol;
 using ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer;

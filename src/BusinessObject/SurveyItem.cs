@@ -22,7 +22,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             this.Content = item.Content;
             foreach (IntendedReply reply in item.Replies)
             {
-                Answer answer = Answer.CreateAnswerFromReply(reply);
+                Answer answer = SurveyAnswer.Answer.CreateAnswerFromReply(reply);
                 this.Answsers.Add(answer);
             }
         }

@@ -26,6 +26,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         #region 构造函数
         public InquiryItemCollectionView()
         {
+            InitializeComponent();
             this.CheckBoxes = true;
             this.View = View.Details;
             this.Columns.Add("内容", 300);

@@ -1,6 +1,7 @@
 using ZENROVIA.Common.PermissionTree;
 using ZENROVIA.Audit.Investigation.BusinessObject;
 using ZENROVIA.Audit.Investigation.Interface;
+using ZENROVIA.Audit.Investigation.Operations;
 
 namespace ZENROVIA.Audit.Investigation.UI
 {
@@ -11,6 +12,13 @@ namespace ZENROVIA.Audit.Investigation.UI
     {
         public InquiryTableTree()
         {
+            this.AddOperation(typeof(FolderNode), "新建表", new InquiryTableAddHandler());
+            this.AddOperation(typeof(FolderNode), "新建文件夹", new InquiryTableFolderAddHanlder());
+            this.AddOperation(typeof(FolderNode), "重命名", new InquiryTableFolderRenameHanlder());
+            this.AddOperation(typeof(FolderNode), "删除", new InquiryTableFolderDeleteHandler());
+            this.AddOperation(typeof(FolderNode), "刷新", new InquiryTableRefreshHandler());
+            this.AddOperation(typeof(ModelNode), "修改", new InquiryTableModifyHandler());
+            this.AddOperation(typeof(ModelNode), "删除", new InquiryTableDeleteHandler());
             InitializeInquiryTableTree();
         }
 

@@ -125,6 +125,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             //界面显示备选的items.
             tableView = new ShowInquiryTableView(inquiryTable);
             Controls.Add(tableView);
+            tableView.DoubleClick += delegate { EditInquiryTable(); };
            
             //界面显示已选择的项
 

@@ -46,6 +46,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             this.InquiryTable = inquiryTable;
 
             CreateRightButtonMenu();
+            this.MouseDown += new MouseEventHandler(ShowInquiryTableView_MouseDown);
 
             this.FullRowSelect = true;
             this.Dock = DockStyle.Fill;

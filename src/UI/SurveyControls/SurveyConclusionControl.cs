@@ -10,7 +10,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
     internal partial class SurveyConclusionControl: BaseUserControl
     {
         List<AnswerControl> answerControlList = new List<AnswerControl>();
-        IList<SurveyAnswer.Answer> answers = new List<SurveyAnswer.Answer>();
+        IList<BusinessObject.SurveyAnswer.Answer> answers = new List<BusinessObject.SurveyAnswer.Answer>();
         /// <summary>
         /// Controls are pushed in display order and popped in reverse, so docking each at Top
         /// leaves the title label uppermost.
@@ -55,7 +55,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
             // Question numbers start at 1 and count every answer, so a control that is not
             // numbered still uses up a number.
             int i = 1;
-            foreach (SurveyAnswer.Answer answer in answers)
+            foreach (BusinessObject.SurveyAnswer.Answer answer in answers)
             {
                 AnswerControl answerControl = AnswerControl.CreateControlForAnswer(answer);
                 if (answerControl is EnumAnswerControl)

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ZENROVIA.Audit.Investigation.BusinessObject;
+using ZENROVIA.Audit.Investigation.Interface;
+using ZENROVIA.Plover.Forms.MessageBox;
+using ZENROVIA.Plover.Forms.UIBase;
+
+namespace ZENROVIA.Audit.Investigation.UI
+{
+    /// <summary>
+    /// 项维护。The list shows the items of InquiryItemCollection; PairMap keeps each item with its
+    /// row, so rows added, edited and removed go to the items, and the other way.
+    /// </summary>
+    class CtrlInquiryItemManager : BaseUserControl
+    {
+        #region Variables
+        InquiryItemCollectionView itemsView = new InquiryItemCollectionView();
+        InquiryItemCollection inquiryItemCollection;
+        PairMap pairMap = new PairMap();
+        /// <summary>
+        /// Set while one side is copied to the other, so the copy is not sent back.
+        /// </summary>
+        bool syncing = false;
+        #endregion
+
+        public CtrlInquiryItemManager()
+        {
+            itemsView.Dock = DockStyle.Fill;
+            Controls.Add(itemsView);
+            itemsView.OnAdded += new EventHandler<SetViewChangedEventArgs>(itemsView_OnAdded);
+            itemsView.OnChanged += new EventHandler<SetViewChangedEventArgs>(itemsView_OnChanged);
+            itemsView.OnRemoved += new EventHandler<SetViewChangedEventArgs>(itemsView_OnRemoved);
+        }
+
+        public InquiryItemCollection InquiryItemCollection
+        {
+            get { return inquiryItemCollection; }
+            set
+            {
+                if (inquiryItemCollection != null)
+                {
+                    inquiryItemCollection.OnAdded -= new EventHandler<InquirySetChangedEventArgs>(collection_OnAdded);
+                    inquiryItemCollection.OnChanged -= new EventHandler<InquirySetChangedEventArgs>(collection_OnChanged);
+                    inquiryItemCollection.OnRemoved -= new EventHandler<InquirySetChangedEventArgs>(collection_OnRemoved);
+                }
+                inquiryItemCollection = value;
+                itemsView.Items.Clear();
+                pairMap = new PairMap();
+                if (inquiryItemCollection == null)
+                    return;
+
+                inquiryItemCollection.OnAdded += new EventHandler<InquirySetChangedEventArgs>(collection_OnAdded);
+                inquiryItemCollection.OnChanged += new EventHandler<InquirySetChangedEventArgs>(collection_OnChanged);
+                inquiryItemCollection.OnRemoved += new EventHandler<InquirySetChangedEventArgs>(collection_OnRemoved);
+                foreach (IInquiryItem item in inquiryItemCollection.Items)
+                {
+                    AddView(item);
+                }
+            }
+        }
+
+        #region public functions
+        public void RefleshItems(SurveyType surveyType)
+        {
+            itemsView.SurveyType = surveyType;
+            InquiryItemCollection = InquiryService.FindAllInquiryItems(surveyType);
+        }
+
+        public void CreateItem()
+        {
+            itemsView.AddItemView();
+        }
+
+        public void ModifyItem()
+        {
+            itemsView.EditItem();
+        }
+
+        /// <summary>
+        /// Deletes the checked rows, and so their items, after a confirmation.
+        /// </summary>
+        public void DelItem()
+        {
+            List<IInquiryItemView> views = itemsView.SelectedItemViews;
+            if (views.Count < 1)
+            {
+                SysMessageBox.ShowInformation("请勾选要删除的项。", "提示");
+                return;
+            }
+            if (SysMessageBox.ShowQuestion("确定删除勾选的" + views.Count + "项吗？") != DialogResult.Yes)
+                return;
+
+            foreach (IInquiryItemView view in views)
+            {
+                itemsView.Remove(view);
+            }
+        }
+
+        public void SelectAll()
+        {
+            itemsView.SelectAll();
+        }
+
+        public void ClearSelectedAll()
+        {
+            itemsView.ClearAllSelected();
+        }
+        #endregion
+
+        #region Local Functions
+        private void AddView(IInquiryItem item)
+        {
+            IInquiryItemView view = itemsView.CreateItemView();
+            CopyToView(item, view);
+            pairMap.AddPair(item, view);
+            itemsView.AddItemView(view);
+        }
+
+        /// <summary>
+        /// Creator and creation time belong to the item, so they are copied only to the row.
+        /// </summary>
+        private void CopyToView(IInquiryItem item, IInquiryItemView view)
+        {
+            syncing = true;
+            view.Content = item.Content;
+            view.Title = item.Title;
+            view.SurveyType = item.SurveyType;
+            view.Creator = item.Creator;
+            view.CreatTime = item.CreatTime;
+            syncing = false;
+        }
+
+        private void CopyToItem(IInquiryItemView view, IInquiryItem item)
+        {
+            syncing = true;
+            item.Content = view.Content;
+            item.Title = view.Title;
+            item.SurveyType = view.SurveyType;
+            syncing = false;
+        }
+        #endregion
+
+        #region process events
+        private void itemsView_OnAdded(object sender, SetViewChangedEventArgs e)
+        {
+            if (syncing || pairMap.GetPair(e.itemView) != null)
+                return;
+            IInquiryItem item = inquiryItemCollection.CreateItem();
+            CopyToItem(e.itemView, item);
+            pairMap.AddPair(item, e.itemView);
+            inquiryItemCollection.AddItem(item);
+            CopyToView(item, e.itemView);
+        }
+
+        private void itemsView_OnChanged(object sender, SetViewChangedEventArgs e)
+        {
+            IInquiryItem item = pairMap.GetPair(e.itemView) as IInquiryItem;
+            if (!syncing && item != null)
+                CopyToItem(e.itemView, item);
+        }
+
+        private void itemsView_OnRemoved(object sender, SetViewChangedEventArgs e)
+        {
+            IInquiryItem item = pairMap.GetPair(e.itemView) as IInquiryItem;
+            pairMap.Remove(e.itemView);
+            if (item != null)
+                inquiryItemCollection.Remove(item);
+        }
+
+        private void collection_OnAdded(object sender, InquirySetChangedEventArgs e)
+        {
+            if (pairMap.GetPair(e.inquiryItem) == null)
+                AddView(e.inquiryItem);
+        }
+
+        private void collection_OnChanged(object sender, InquirySetChangedEventArgs e)
+        {
+            IInquiryItemView view = pairMap.GetPair(e.inquiryItem) as IInquiryItemView;
+            if (!syncing && view != null)
+                CopyToView(e.inquiryItem, view);
+        }
+
+        private void collection_OnRemoved(object sender, InquirySetChangedEventArgs e)
+        {
+            IInquiryItemView view = pairMap.GetPair(e.inquiryItem) as IInquiryItemView;
+            pairMap.Remove(e.inquiryItem);
+            if (view != null)
+                itemsView.Remove(view);
+        }
+        #endregion
+    }
+}
