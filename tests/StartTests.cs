@@ -16,6 +16,9 @@ namespace Investigation.Tests
             new XmlBudgetService().UpdateInquiryTableFolder(new InquiryTableFolderDTO { FolderId = "f1", ParentId = "1", Name = "审计" });
             FrmInquiryTableManager frm = OpenManager();
 
+            ToolStrip bar = Controls(frm).OfType<ToolStrip>().First(t => t.Items.Count > 5);
+            Assert.Equal(new[] { "表类型:", "内部控制调查表", "新建", "修改", "删除", "保存", "预览", "另存为", null },
+                bar.Items.Cast<ToolStripItem>().Where(i => i.Available && !(i is ToolStripSeparator)).Select(i => i.Text));
             TreeView tree = Field<TreeView>(frm, "inquiryTableTree");
             Assert.Equal("模板", tree.Nodes[0].Text);
             Assert.True(tree.Nodes[0].IsExpanded);

@@ -29,15 +29,8 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
 
             this.answer = answer;
             this.titleControl.Text = answer.Name;
-            if (answer.OpertionValues != null)
-            {
-                foreach (string value in answer.OpertionValues)
-                    this.optionComboBox.Items.Add(value);
-            }
-            // A stored answer that is no longer among the options is still shown, and kept by
-            // UpdateAnwer unless another option is chosen.
-            if (!string.IsNullOrEmpty(answer.Answer) && !this.optionComboBox.Items.Contains(answer.Answer))
-                this.optionComboBox.Items.Add(answer.Answer);
+            foreach (string value in answer.OpertionValues)
+                this.optionComboBox.Items.Add(value);
             this.optionComboBox.SelectedItem = answer.Answer;
 
             this.optionComboBox.SelectedIndexChanged += new EventHandler(Editor_Changed);
