@@ -46,9 +46,13 @@ namespace Stubs
         private static void Update<T>(Func<BudgetData, List<T>> list, Predicate<T> same, T value)
         {
             BudgetData data = BudgetData.Load();
-            list(data).RemoveAll(same);
-            if (value != null)
+            int index = list(data).FindIndex(same);
+            if (value == null)
+                list(data).RemoveAll(same);
+            else if (index < 0)
                 list(data).Add(value);
+            else
+                list(data)[index] = value;
             data.Save();
         }
 
