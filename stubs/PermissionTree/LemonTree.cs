@@ -164,8 +164,12 @@ namespace ZENROVIA.Common.PermissionTree
             models.AddRange(folder.Leaves);
             for (int i = node.Nodes.Count - 1; i >= 0; i--)
             {
-                if (!models.Contains(((LemonNode)node.Nodes[i]).Node))
-                    node.Nodes.RemoveAt(i);
+                if (models.Contains(((LemonNode)node.Nodes[i]).Node))
+                    continue;
+                // As on Windows, the selection moves on rather than vanishing with the node.
+                if (SelectedNode == node.Nodes[i])
+                    SelectedNode = node;
+                node.Nodes.RemoveAt(i);
             }
             for (int i = 0; i < models.Count; i++)
             {
