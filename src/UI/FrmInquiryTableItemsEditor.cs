@@ -73,7 +73,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             btnCancel.SetBounds(605, 8, 75, 25);
             btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             panelButtons.Dock = DockStyle.Bottom;
-            panelButtons.Height = 40;
+            panelButtons.Size = new System.Drawing.Size(690, 40);
             panelButtons.Controls.AddRange(new Control[] { btnOK, btnCancel });
 
             this.CancelButton = btnCancel;

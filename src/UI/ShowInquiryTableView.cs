@@ -312,6 +312,17 @@ namespace ZENROVIA.Audit.Investigation.UI
         }
 
         /// <summary>
+        /// Offers a key to the menu's shortcuts first: Mono's ListView would otherwise move its
+        /// selection on Ctrl+Up or Ctrl+Down before the item is moved.
+        /// </summary>
+        public override bool PreProcessMessage(ref Message msg)
+        {
+            if (msg.Msg == 0x100 && ProcessCmdKey(ref msg, (Keys)msg.WParam.ToInt32() | Control.ModifierKeys))
+                return true;
+            return base.PreProcessMessage(ref msg);
+        }
+
+        /// <summary>
         /// 添加上下移功能快捷键
         /// </summary>
         /// <param name="e">The <see cref="System.Windows.Forms.KeyEventArgs"/> instance containing the event data.</param>

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 using ZENROVIA.Audit.Budget.Contracts;
 using ZENROVIA.Audit.Budget.Contracts.DTO;
@@ -29,7 +30,7 @@ namespace Stubs
             if (!File.Exists(XmlBudgetService.DataFile))
                 return new BudgetData();
             using (FileStream stream = File.OpenRead(XmlBudgetService.DataFile))
-                return (BudgetData)serializer.Deserialize(stream);
+                return (BudgetData)serializer.Deserialize(new XmlTextReader(stream) { Normalization = false });
         }
 
         public void Save()
