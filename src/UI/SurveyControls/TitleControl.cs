@@ -45,8 +45,8 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
         /// <summary>
         /// Keeps the width and fits the height to wrapped text: each '\n' line takes measured width
-        /// / available width + 1 rows. A 1300 px line in 598 px gives 3 rows; at 12 px font height,
-        /// 36 px.
+        /// / available width + 1 rows of its measured height. A 1300 px line in 598 px gives 3 rows;
+        /// at 14 px a row, 42 px.
         /// </summary>
         private void SetControlSize(Control label, string[] strLines)
         {
@@ -61,7 +61,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
             {
                 s.Trim('\r');
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
-                totalHeight += (int)label.Font.GetHeight(g) * count;
+                totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
                 totalCount += count;
             }
             // Raises SizeChanged, which calls this again; the second pass computes the same size,

@@ -48,7 +48,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 s.Trim('\r');
                 // Rows per line: measured width / label width + 1, e.g. 500 px in 200 px gives 3.
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
-                totalHeight += (int)label.Font.GetHeight(g) * count;
+                totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
                 totalCount += count;
             }
             label.Size = new Size(width, totalHeight);
