@@ -13,7 +13,6 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
         #region 变量
 
         private EnumAnswer answer;
-        private int number;
 
         private TitleControl titleControl;
         private Panel optionPanel;
@@ -47,11 +46,10 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
         {
             get
             {
-                return number;
+                return this.titleControl.Number;
             }
             set
             {
-                number = value;
                 this.titleControl.Number = value;
             }
         }
