@@ -117,18 +117,24 @@ namespace ZENROVIA.Audit.Investigation.UI
             itemsView.AddItemView(view);
         }
 
-        /// <summary>
-        /// Creator and creation time belong to the item, so they are copied only to the row.
-        /// </summary>
         private void CopyToView(IInquiryItem item, IInquiryItemView view)
         {
             syncing = true;
+            ShowItem(item, view);
+            syncing = false;
+        }
+
+        /// <summary>
+        /// Shows every field of the item in the row. Creator and creation time belong to the item,
+        /// so they are copied only to the row.
+        /// </summary>
+        internal static void ShowItem(IInquiryItem item, IInquiryItemView view)
+        {
             view.Content = item.Content;
             view.Title = item.Title;
             view.SurveyType = item.SurveyType;
             view.Creator = item.Creator;
             view.CreatTime = item.CreatTime;
-            syncing = false;
         }
 
         private void CopyToItem(IInquiryItemView view, IInquiryItem item)

@@ -30,11 +30,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             foreach (InquiryItem item in inquirySet.Items)
             {
                 IInquiryItemView view = itemsView.CreateItemView();
-                view.Content = item.Content;
-                view.Title = item.Title;
-                view.SurveyType = item.SurveyType;
-                view.Creator = item.Creator;
-                view.CreatTime = item.CreatTime;
+                CtrlInquiryItemManager.ShowItem(item, view);
                 view.IsSelected = ids.Contains(item.ID);
                 pairMap.AddPair(item, view);
                 itemsView.AddItemView(view);

@@ -93,10 +93,8 @@ namespace ZENROVIA.Audit.Utils.Util
         /// </summary>
         public static object Clone(object obj)
         {
-            XmlSerializer serializer = new XmlSerializer(obj.GetType());
-            StringWriter writer = new StringWriter();
-            serializer.Serialize(writer, obj);
-            return serializer.Deserialize(new StringReader(writer.ToString()));
+            string xml = ZENROVIA.Plover.Utils.XmlSerializationHelper.Serialize(obj);
+            return new XmlSerializer(obj.GetType()).Deserialize(new StringReader(xml));
         }
     }
 }
