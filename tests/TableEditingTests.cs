@@ -274,6 +274,28 @@ namespace Investigation.Tests
         }
 
         [Fact]
+        public void AnItemMadeOnTheItemTabIsOfferedByTheNextDoubleClick()
+        {
+            Seed(Table("T", "a"));
+            FrmInquiryTableManager frm = OpenManager();
+            XtraTabControl tabs = Field<XtraTabControl>(frm, "xtraTabControl");
+            tabs.SelectedTabPage = tabs.TabPages[1];
+            OnDialog<FrmInquiryItemEditor>(d =>
+            {
+                Field<TextBox>(d, "txtContent").Text = "D";
+                ClickButton(d, "确定");
+            });
+            ClickToolbar(frm, "新建");
+            tabs.SelectedTabPage = tabs.TabPages[0];
+
+            Select(Node(frm, "T"));
+            Choose("D");
+            Raise(Editor(frm).TableView, "OnDoubleClick", EventArgs.Empty);
+            ClickToolbar(frm, "保存");
+            Assert.Equal(new[] { Stored.Items.Single(i => i.Content == "D").InquiryItemId }, StoredItems("T"));
+        }
+
+        [Fact]
         public void CtrlSStoresTheItemsInTheirOrderForTheNextStart()
         {
             Seed(Table("T", "a", "b"));

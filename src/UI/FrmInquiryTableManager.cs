@@ -33,8 +33,9 @@ namespace ZENROVIA.Audit.Investigation.UI
 	public class FrmInquiryTableManager : FrmHeaderContainer
     {
         /// <summary>
-        /// Cache of every question item for the current survey type. It is reloaded whenever the
-        /// type changes and handed to each new table editor.
+        /// Every question item of the current survey type: the 项维护 tab's collection, so items
+        /// made, changed or deleted there reach the next table editor. It is taken again whenever
+        /// the type changes and handed to each new table editor.
         /// </summary>
         IInquirySet allInquiryItems;    // 调查表所有项
 
@@ -187,13 +188,13 @@ namespace ZENROVIA.Audit.Investigation.UI
             // null.
             SurveyType temp = (SurveyType)comBox.EditValue;
             SurverType = temp;
-            // The tree and item list are refreshed before the item cache is replaced, so both
-            // reflect the newly chosen type.
+            // The tree and item list are refreshed before the item cache is replaced by the item
+            // list's collection, so all three reflect the newly chosen type.
             RefreshData(temp);
 
             // The cache is replaced on every type switch. Editors opened afterwards get the items
             // of the new type, while editors already open keep the set they were given.
-            allInquiryItems = InquiryService.FindAllInquiryItems(temp);  // 载入所有调查项
+            allInquiryItems = ctrlInquiryItemManager1.InquiryItemCollection;  // 载入所有调查项
         }
 
 
