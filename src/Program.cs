@@ -12,8 +12,13 @@ namespace ZENROVIA.Audit.Investigation
             Application.EnableVisualStyles();
             FrmInquiryTableManager frm = new FrmInquiryTableManager();
             // Subscribed after the form's own Load handler, which builds the tree InitInquiryTable needs.
-            frm.Load += delegate { frm.InitInquiryTable(); };
+            frm.Load += new EventHandler(frm_Load);
             Application.Run(frm);
+        }
+
+        static void frm_Load(object sender, EventArgs e)
+        {
+            ((FrmInquiryTableManager)sender).InitInquiryTable();
         }
     }
 }

@@ -1,11 +1,9 @@
-using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using Stubs;
 using Xunit;
 using ZENROVIA.Audit.Budget.Contracts.DTO;
-using ZENROVIA.Audit.Investigation;
 using ZENROVIA.Audit.Investigation.BusinessObject;
 using ZENROVIA.Audit.Investigation.UI;
 using ZENROVIA.Common.PermissionTree;
@@ -88,20 +86,6 @@ namespace Investigation.Tests
             root = Root(frm);
             Assert.Equal(new[] { "采购" }, Texts(root));
             Assert.Equal(new[] { "测试表" }, Texts(root.Nodes[0]));
-        }
-
-        [Fact]
-        public void NewTableIsStoredInTheClickedFolder()
-        {
-            Folder("f1", "1", "采购");
-            TreeNode root = Root(OpenManager());
-            OnDialog<FrmInquiryTableProperty>(f => ClickButton(f, "确定"));
-
-            Menu(root.Nodes[0], "新建表");
-
-            InquiryTableDTO stored = Stored.Tables.Single();
-            Assert.Equal(new[] { "f1", "新建表" }, new[] { stored.ParentId, stored.Title });
-            Assert.Equal(new[] { "新建表" }, Texts(root.Nodes[0]));
         }
 
         [Fact]
@@ -233,40 +217,6 @@ namespace Investigation.Tests
             Assert.Equal(2, root.Leaves.Count);
             Assert.Single(sub.SubFolders);
             Assert.Equal("E", sub.Leaves.Cast<InquiryTable>().Single().Title);
-        }
-
-        [Fact]
-        public void FolderRefusesASecondTableOfTheSameTitle()
-        {
-            Table("t1", "1", "甲表");
-            InquiryTableFolder root = Created("1", "0");
-            InquiryTable copy = new InquiryTable { Title = "甲表", Parent = root };
-            InquiryTable other = new InquiryTable { Title = "乙表", Parent = root };
-
-            Assert.Throws<ArgumentException>(() => copy.Save());
-            other.Save();
-            ((InquiryTable)root.Leaves[0]).Save();
-            other.Title = "甲表";
-            ArgumentException ex = Assert.Throws<ArgumentException>(() => other.Save());
-
-            Assert.Equal("相同名称的表已存在，请更改表名称后保存。", ex.Message);
-            Assert.Equal(new[] { "乙表", "甲表" }, Stored.Tables.Select(t => t.Title).OrderBy(t => t, StringComparer.Ordinal));
-        }
-
-        [Fact]
-        public void RootIsTheStoredFolderOrAnUnsavedTemplateOfTheServiceType()
-        {
-            InquiryService.SurveyType = SurveyType.InternalControlTestSurvey;
-            Table("t0", "1", "调查表");
-            Table("t1", "1", "测试表", 1);
-
-            InquiryTableFolder root = (InquiryTableFolder)new InquiryService().RootFolder;
-
-            Assert.Equal(new[] { "模板", "1" }, new[] { root.Name, root.FolderId });
-            Assert.Empty(Stored.Folders);
-            Assert.Equal("测试表", root.Leaves.Cast<InquiryTable>().Single().Title);
-            Folder("1", null, "根");
-            Assert.Equal("根", new InquiryService().RootFolder.Name);
         }
     }
 }

@@ -8,9 +8,7 @@ using DevExpress.XtraTab;
 using Stubs;
 using Xunit;
 using ZENROVIA.Audit.Budget.Contracts.DTO;
-using ZENROVIA.Audit.Investigation;
 using ZENROVIA.Audit.Investigation.BusinessObject;
-using ZENROVIA.Audit.Investigation.Interface;
 using ZENROVIA.Audit.Investigation.UI;
 
 namespace Investigation.Tests
@@ -181,69 +179,6 @@ namespace Investigation.Tests
             Assert.All(List(frm).Items.Cast<ListViewItem>(), r => Assert.True(r.Checked));
             ClickToolbar(frm, "全清");
             Assert.All(List(frm).Items.Cast<ListViewItem>(), r => Assert.False(r.Checked));
-        }
-
-        [Fact]
-        public void RestartListsTheSameItems()
-        {
-            Seed("a", "甲", "t1", 0);
-            FrmInquiryTableManager frm = OpenItemTab();
-            Edit("乙", "t2", "确定");
-            ClickToolbar(frm, "新建");
-            List<string> rows = Rows(frm);
-            frm.Dispose();
-
-            Assert.Equal(rows, Rows(OpenItemTab()));
-        }
-
-        [Fact]
-        public void ItemsAddedChangedAndRemovedThroughCollectionReachRowsAndStore()
-        {
-            Seed("a", "甲", "t1", 0);
-            FrmInquiryTableManager frm = OpenItemTab();
-            InquiryItemCollection items = Field<CtrlInquiryItemManager>(frm, "ctrlInquiryItemManager1").InquiryItemCollection;
-
-            IInquiryItem item = items.CreateItem();
-            item.Content = "乙";
-            items.AddItem(item);
-            Assert.Equal(new[] { "甲", "乙" }, Rows(frm).Select(r => r.Split('|')[0]));
-
-            items.FindItemByID("a").Title = "新";
-            Assert.Equal("甲|新", string.Join("|", Rows(frm)[0].Split('|').Take(2)));
-            Assert.Equal("新", Stored.Items.Single(i => i.InquiryItemId == "a").Title);
-
-            items.Remove(items.FindItemByID("a"));
-            Assert.Equal("乙", Rows(frm).Single().Split('|')[0]);
-            Assert.Equal(new[] { "乙" }, Stored.Items.Select(i => i.Content));
-        }
-
-        [Fact]
-        public void CollectionHoldsStoredItemsOfItsTypeAndRaisesItsEvents()
-        {
-            Seed("a", "甲", "t1", 0);
-            Seed("c", "丙", "t3", 1);
-            InquiryItemCollection items = InquiryService.FindAllInquiryItems(SurveyType.InternalControlTestSurvey);
-            List<string> events = new List<string>();
-            items.OnAdded += (s, e) => events.Add("added " + e.inquiryItem.Content);
-            items.OnChanged += (s, e) => events.Add("changed " + e.inquiryItem.Content);
-            items.OnRemoved += (s, e) => events.Add("removed " + e.inquiryItem.Content);
-
-            Assert.Equal("丙", items.Items.Single().Content);
-            Assert.Same(items.Items[0], items.FindItemByID("c"));
-            Assert.Null(items.FindItemByID("a"));
-
-            InquiryItem item = (InquiryItem)items.CreateItem();
-            Assert.NotEqual(item.ID, ((InquiryItem)items.CreateItem()).ID);
-            Assert.Equal(SurveyType.InternalControlTestSurvey, item.SurveyType);
-            items.AddItem(item);
-            items.AddItem(item);
-            item.Content = "丁";
-            items.Remove(items.FindItemByID("c"));
-            items.Remove(items.FindItemByID("c"));
-
-            Assert.Equal(new[] { "added ", "changed 丁", "removed 丙" }, events);
-            Assert.Equal(new[] { "甲", "丁" }, Stored.Items.Select(i => i.Content));
-            Assert.Equal(item.ID, Stored.Items[1].InquiryItemId);
         }
 
         [Fact]

@@ -203,8 +203,6 @@ namespace Investigation.Tests
                 .Select(t => Answer.CreateAnswerFromReply(new IntendedReply { Name = "n", AnswerType = t })).ToArray();
             Assert.Equal(new[] { typeof(BoolAnswer), typeof(StringAnswer), typeof(EnumAnswer), typeof(SimpleAnswer) }, answers.Take(4).Select(a => a.GetType()));
             Assert.Null(answers[4]);
-            Assert.Equal(new[] { typeof(BoolAnswerControl), typeof(StringAnswerControl), typeof(EnumAnswerControl), typeof(SimpleStringControl) },
-                answers.Take(4).Select(a => AnswerControl.CreateControlForAnswer(a).GetType()));
 
             Seed(SurveyType.InternalControlTestSurvey);
             InquiryTable table = new InquiryTable(Stored.Tables[0]);

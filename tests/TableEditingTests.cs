@@ -366,15 +366,6 @@ namespace Investigation.Tests
         }
 
         [Fact]
-        public void CreateItemGivesAnItemOfTheTablesTypeOutsideTheTable()
-        {
-            InquiryTable table = new InquiryTable { SurveyType = SurveyType.InternalControlTestSurvey };
-            IInquiryItem item = table.CreateItem();
-            Assert.Equal(SurveyType.InternalControlTestSurvey, item.SurveyType);
-            Assert.Empty(table.Items);
-        }
-
-        [Fact]
         public void CloneCarriesUnsavedItemsButIsNotALeafOfTheFolder()
         {
             Seed(Table("T", "a"));

@@ -10,7 +10,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 {
     /// <summary>
     /// 项维护。The list shows the items of InquiryItemCollection; PairMap keeps each item with its
-    /// row, so rows added, edited and removed go to the items, and the other way.
+    /// row, so rows added, edited and removed go to the items.
     /// </summary>
     class CtrlInquiryItemManager : BaseUserControl
     {
@@ -19,7 +19,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         InquiryItemCollection inquiryItemCollection;
         PairMap pairMap = new PairMap();
         /// <summary>
-        /// Set while one side is copied to the other, so the copy is not sent back.
+        /// Set while an item is copied to its row, so the copy is not sent back.
         /// </summary>
         bool syncing = false;
         #endregion
@@ -38,21 +38,12 @@ namespace ZENROVIA.Audit.Investigation.UI
             get { return inquiryItemCollection; }
             set
             {
-                if (inquiryItemCollection != null)
-                {
-                    inquiryItemCollection.OnAdded -= new EventHandler<InquirySetChangedEventArgs>(collection_OnAdded);
-                    inquiryItemCollection.OnChanged -= new EventHandler<InquirySetChangedEventArgs>(collection_OnChanged);
-                    inquiryItemCollection.OnRemoved -= new EventHandler<InquirySetChangedEventArgs>(collection_OnRemoved);
-                }
                 inquiryItemCollection = value;
                 itemsView.Items.Clear();
                 pairMap = new PairMap();
                 if (inquiryItemCollection == null)
                     return;
 
-                inquiryItemCollection.OnAdded += new EventHandler<InquirySetChangedEventArgs>(collection_OnAdded);
-                inquiryItemCollection.OnChanged += new EventHandler<InquirySetChangedEventArgs>(collection_OnChanged);
-                inquiryItemCollection.OnRemoved += new EventHandler<InquirySetChangedEventArgs>(collection_OnRemoved);
                 foreach (IInquiryItem item in inquiryItemCollection.Items)
                 {
                     AddView(item);
@@ -139,18 +130,16 @@ namespace ZENROVIA.Audit.Investigation.UI
 
         private void CopyToItem(IInquiryItemView view, IInquiryItem item)
         {
-            syncing = true;
             item.Content = view.Content;
             item.Title = view.Title;
             item.SurveyType = view.SurveyType;
-            syncing = false;
         }
         #endregion
 
         #region process events
         private void itemsView_OnAdded(object sender, SetViewChangedEventArgs e)
         {
-            if (syncing || pairMap.GetPair(e.itemView) != null)
+            if (pairMap.GetPair(e.itemView) != null)
                 return;
             IInquiryItem item = inquiryItemCollection.CreateItem();
             CopyToItem(e.itemView, item);
@@ -172,27 +161,6 @@ namespace ZENROVIA.Audit.Investigation.UI
             pairMap.Remove(e.itemView);
             if (item != null)
                 inquiryItemCollection.Remove(item);
-        }
-
-        private void collection_OnAdded(object sender, InquirySetChangedEventArgs e)
-        {
-            if (pairMap.GetPair(e.inquiryItem) == null)
-                AddView(e.inquiryItem);
-        }
-
-        private void collection_OnChanged(object sender, InquirySetChangedEventArgs e)
-        {
-            IInquiryItemView view = pairMap.GetPair(e.inquiryItem) as IInquiryItemView;
-            if (!syncing && view != null)
-                CopyToView(e.inquiryItem, view);
-        }
-
-        private void collection_OnRemoved(object sender, InquirySetChangedEventArgs e)
-        {
-            IInquiryItemView view = pairMap.GetPair(e.inquiryItem) as IInquiryItemView;
-            pairMap.Remove(e.inquiryItem);
-            if (view != null)
-                itemsView.Remove(view);
         }
         #endregion
     }

@@ -125,7 +125,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             //界面显示备选的items.
             tableView = new ShowInquiryTableView(inquiryTable);
             Controls.Add(tableView);
-            tableView.DoubleClick += delegate { EditInquiryTable(); };
+            tableView.DoubleClick += new EventHandler(tableView_DoubleClick);
            
             //界面显示已选择的项
 
@@ -134,6 +134,11 @@ namespace ZENROVIA.Audit.Investigation.UI
             // A table with no items counts as unsaved from the start.
             if (tableItems <= 0)
                 changedNotSave = true;
+        }
+
+        void tableView_DoubleClick(object sender, EventArgs e)
+        {
+            EditInquiryTable();
         }
 
         /// <summary>

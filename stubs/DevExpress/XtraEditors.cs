@@ -18,8 +18,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
-        public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public ButtonPredefines Kind { get; set; }
+        public EditorButton(ButtonPredefines kind) { }
     }
 
     public class ImageComboBoxItem

@@ -18,9 +18,8 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
+        public TabPageChangedEventArgs(XtraTabPage page) { Page = page; }
 
-        public XtraTabPage PrevPage { get; }
         public XtraTabPage Page { get; }
     }
 
@@ -168,7 +167,7 @@ namespace DevExpress.XtraTab
             foreach (XtraTabPage p in TabPages.List)
                 p.HeaderButton.Checked = p == page;
             if (SelectedPageChanged != null)
-                SelectedPageChanged(this, new TabPageChangedEventArgs(prev, page));
+                SelectedPageChanged(this, new TabPageChangedEventArgs(page));
         }
 
         public void BeginInit() { }

@@ -133,8 +133,6 @@ namespace ZENROVIA.Common.PermissionTree
 
     public class KeyValue
     {
-        public string Key { get; set; }
-        public string Value { get; set; }
     }
 
     /// <summary>
