@@ -67,14 +67,16 @@ namespace Investigation.Tests
         {
             Seed(SurveyType.InternalControlSurvey);
             FrmInquiryTableManager frm = OpenTable();
-            Form preview = null;
-            OnDialog<Form>(f => { preview = f; f.Close(); });
+            string caption = null;
+            SurveyControl ctrl = null;
+            OnDialog<Form>(f => { caption = f.Text; ctrl = Controls(f).OfType<SurveyControl>().Single(); f.Close(); });
             ClickToolbar(frm, "预览");
 
-            Assert.Equal("预览-货币资金表", preview.Text);
-            SurveyControl ctrl = Controls(preview).OfType<SurveyControl>().Single();
+            Assert.Equal("预览-货币资金表", caption);
             Assert.Equal(new[] { "预算单位：      预算年份:", "是否建立制度？", "出纳是否分离？" }, ctrl.ItemViews.Select(v => v.Content));
             AssertTall(Field<WrapLabel>(ctrl.ItemViews[1], "labelItemContent"));
+            Assert.Null(Record.Exception(() => new WrapLabel { Width = 0, Text = "x" }));
+            Assert.Null(Record.Exception(() => new TitleControl { Width = 0, Text = "x" }));
             List<AnswerControl> answers = Field<List<AnswerControl>>(ctrl.ItemViews[2], "AnswerControlList");
             Assert.Equal(new[] { "内控环节是否存在", "内控测试是否测试" }, answers.Cast<BoolAnswerControl>().Select(a => Field<Label>(a, "nameLabel").Text));
 
@@ -137,6 +139,10 @@ namespace Investigation.Tests
                 states += survey.SurveyState + " ";
             }
             Assert.Equal("AnsweredNotScored Scored Scored ", states);
+            InquiryItem asked = new InquiryItem(new InquiryItemDTO { Content = "问" });
+            asked.AddReply(new IntendedReply { Name = "风险", AnswerType = ReplyType.Enum });
+            asked.AddReply(new IntendedReply { Name = "说明", AnswerType = ReplyType.SimpleString });
+            survey.Items.Add(new SurveyItem(asked));
             survey.Save();
 
             Survey read = new Survey(Stored.Surveys.Single());
@@ -145,6 +151,7 @@ namespace Investigation.Tests
             Assert.Equal(new[] { "出纳是否分离？", "工作底稿", "底稿7" },
                 new[] { read.Items[1].Content, read.Items[1].Answsers[1].Name, ((StringAnswer)read.Items[1].Answsers[1]).Content });
             Assert.Equal("良好", ((SimpleAnswer)read.SurveyConclusion.Answers[0]).Content);
+            Assert.Equal(new[] { typeof(EnumAnswer), typeof(SimpleAnswer) }, read.Items[2].Answsers.Select(a => a.GetType()));
             EnumAnswer risk = (EnumAnswer)read.SurveyConclusion.Answers[1];
             Assert.Equal(new[] { "低", "高", "低" }, new[] { risk.Answer }.Concat(risk.OpertionValues));
         }

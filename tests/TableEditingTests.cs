@@ -175,7 +175,9 @@ namespace Investigation.Tests
         [Fact]
         public void LeavingAChangedTableAsksWhetherToSave()
         {
-            Seed(Table("T", "a", "b"));
+            InquiryTableDTO untitled = Table("e", "a", "b");
+            untitled.Title = "";
+            Seed(Table("T", "a", "b"), untitled);
             FrmInquiryTableManager frm = OpenManager();
             Select(Node(frm, "T"));
             RowMenu(frm, 0, "下移");
@@ -196,6 +198,13 @@ namespace Investigation.Tests
             Select(Folder(frm));
             Assert.Null(Editor(frm));
             Assert.Equal(new[] { "b", "a" }, StoredItems("T"));
+
+            // Yes, then Cancel on the title that an untitled table needs, keeps the editor open.
+            Select(Node(frm, ""));
+            RowMenu(frm, 0, "下移");
+            OnDialog<FrmInquiryTableProperty>(d => ClickButton(d, "取消"));
+            Select(Folder(frm));
+            Assert.NotNull(Editor(frm));
         }
 
         [Fact]
@@ -327,6 +336,7 @@ namespace Investigation.Tests
             ClickToolbar(frm, "保存");
             Assert.Equal(new[] { "相同名称的表已存在，请更改表名称后保存。" }, Messages);
             Assert.Equal(new[] { "T", "U" }, Stored.Tables.Select(t => t.Title).OrderBy(t => t));
+            Assert.True(Editor(frm).BoolChangeUnSave);
         }
 
         [Fact]

@@ -52,11 +52,12 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         }
 
         /// <summary>
-        /// Only string and bool answers are declared for XML here, so enum or simple answers in an
-        /// item do not serialize.
+        /// Every answer kind is declared for XML, as in SurveyConclusion.
         /// </summary>
+        [XmlArrayItem(typeof(SimpleAnswer))]
         [XmlArrayItem(typeof(StringAnswer))]
         [XmlArrayItem(typeof(BoolAnswer))]
+        [XmlArrayItem(typeof(EnumAnswer))]
         public List<Answer> Answsers
         {
             get { return _answsers; }

@@ -43,6 +43,7 @@ namespace ZENROVIA.Audit.Investigation.Operations
                 // Names must be at most 49 characters; 50 or more is refused.
                 if (e.Label.Length < 50)
                 {
+                    string oldName = folder.Name;
                     folder.Name = e.Label;
                     try
                     {
@@ -52,8 +53,8 @@ namespace ZENROVIA.Audit.Investigation.Operations
                     {
                         LogRecorder.WriteError(new LogMessage("调查表文件夹重命名出错。", ex));
                         SysMessageBox.ShowWarning(ex.Message, "提示");
-                        // The model name was already changed above, so a failed save leaves Name
-                        // at the new value while the tree label reverts.
+                        // A failed save puts the old name back, as the tree label reverts.
+                        folder.Name = oldName;
                         e.CancelEdit = true;
                     }
                 }

@@ -187,10 +187,11 @@ namespace ZENROVIA.Audit.Investigation.UI
             // EditValue must hold a SurveyType, because the cast fails on any other value or on
             // null.
             SurveyType temp = (SurveyType)comBox.EditValue;
-            SurverType = temp;
-            // The tree and item list are refreshed before the item cache is replaced by the item
-            // list's collection, so all three reflect the newly chosen type.
+            // The tree and item list are refreshed before the type is taken and the item cache is
+            // replaced by the item list's collection, so all reflect the newly chosen type, and a
+            // failed load leaves the previous type for new tables.
             RefreshData(temp);
+            SurverType = temp;
 
             // The cache is replaced on every type switch. Editors opened afterwards get the items
             // of the new type, while editors already open keep the set they were given.
@@ -670,7 +671,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             //窗口加载时也会触发事件,所以用loadOver区分是否已完成初始化
             if (!loadOver) return;
            
-            // The progress window is hidden on both paths. A load failure is only logged, so the
+            // The progress window is hidden on both paths. A load failure is logged and shown; the
             // tree may show the previous type's data.
             StaticProgress.Show("正在加载数据，请稍候......");
             try
@@ -682,6 +683,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             {
                 StaticProgress.Hide();
                 LogRecorder.WriteError(new LogMessage(this.GetType().ToString(), ex));
+                SysMessageBox.ShowError(ex.Message, "提示");
             }
         }
 
@@ -768,6 +770,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             ctrl.Dock = System.Windows.Forms.DockStyle.Fill;
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnSaveAsTable_ItemClick(object sender, ItemClickEventArgs e)

@@ -109,6 +109,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
             if (frmInquiryItem.DialogResult == DialogResult.Yes)
                 AddItemView(frmInquiryItem.InquiryItem);
+            frmInquiryItem.Dispose();
         }
 
         /// <summary>
@@ -155,12 +156,13 @@ namespace ZENROVIA.Audit.Investigation.UI
         }
 
         /// <summary>
-        /// The handler attached in AddItemView is not detached here, so the item can still raise
-        /// changes through this set after it is removed.
+        /// The handler attached in AddItemView is detached here, so a removed item no longer
+        /// raises changes through this set.
         /// </summary>
         public void Remove(IInquiryItemView view)
         {
             this.Items.Remove(view as ListViewItem);
+            view.OnChanged -= new EventHandler<SetViewChangedEventArgs>(view_OnChanged);
             if (OnRemoved != null)
                 OnRemoved(this, new SetViewChangedEventArgs(view));
         }
@@ -181,6 +183,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             FrmInquiryItemEditor frm =new FrmInquiryItemEditor(this.SelectedItems[0] as IInquiryItemView);
             frm.SurveyType = (this.SelectedItems[0] as IInquiryItemView).SurveyType;
             frm.ShowDialog();
+            frm.Dispose();
         }
         #endregion
 

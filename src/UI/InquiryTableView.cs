@@ -58,7 +58,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
         /// <summary>
         /// Returns false to keep the editor open. That happens on Cancel, or when Yes was chosen
-        /// but the save left changedNotSave set. Choosing No discards the changes with UndoChange.
+        /// but the save left a change flag set. Choosing No discards the changes with UndoChange.
         /// </summary>
         public bool CloseEditor()
         {
@@ -73,7 +73,7 @@ namespace ZENROVIA.Audit.Investigation.UI
                 if (dialogResult == DialogResult.Yes)
                 {
                     Save();
-                    if (changedNotSave)
+                    if (changedNotSave || tableView.ChangedNotSaved)
                         return false;
                 }
                 else if (dialogResult == DialogResult.Cancel)
@@ -201,11 +201,11 @@ namespace ZENROVIA.Audit.Investigation.UI
             }
             try
             {
-                // The flags are cleared before saving. If the save throws, the error is logged and
-                // shown, and the flags stay cleared.
+                // The flags are cleared once the table is saved. If the save throws, the error is
+                // logged and shown, and the flags stay set.
+                ((InquiryTable)inquiryTable).Save();
                 changedNotSave = false;
                 tableView.ChangedNotSaved = false;
-                ((InquiryTable)inquiryTable).Save();
                 SysMessageBox.ShowInformation("保存成功。");
             }
             catch (Exception ex)

@@ -50,20 +50,24 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
         /// </summary>
         private void SetControlSize(Control label, string[] strLines)
         {
-            Graphics g = label.CreateGraphics();
             int width = label.Width;
             // An unplaced label may report width 0; the control's width is used instead.
             if (width == 0) 
                 width = this.Width;
+            // With no width either, the next size change measures it.
+            if (width == 0)
+                return;
+            Graphics g = label.CreateGraphics();
             int totalHeight = 0;
             int totalCount = 0;
-            foreach (string s in strLines)
+            foreach (string line in strLines)
             {
-                s.Trim('\r');
+                string s = line.Trim('\r');
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
                 totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
                 totalCount += count;
             }
+            g.Dispose();
             // Raises SizeChanged, which calls this again; the second pass computes the same size,
             // so no further event follows.
             label.Size = new Size(width, totalHeight);

@@ -37,20 +37,24 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
         private void SetControlSize(Control label, string[] strLines)
         {
-            Graphics g = label.CreateGraphics();
             int width = label.Width;
             if (width == 0)
                 width = this.Width;
+            // A label of no width has nothing to wrap into; the next size change measures it.
+            if (width == 0)
+                return;
+            Graphics g = label.CreateGraphics();
             int totalHeight = 0;
             int totalCount = 0;
-            foreach (string s in strLines)
+            foreach (string line in strLines)
             {
-                s.Trim('\r');
+                string s = line.Trim('\r');
                 // Rows per line: measured width / label width + 1, e.g. 500 px in 200 px gives 3.
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
                 totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
                 totalCount += count;
             }
+            g.Dispose();
             label.Size = new Size(width, totalHeight);
         }
         protected override void OnClick(EventArgs e)
