@@ -12,7 +12,7 @@ namespace ZENROVIA.Audit.Investigation
     class InquiryService : IInquiryService
     {
         /// <summary>
-        /// The type whose tables the tree lists; set by InquiryTableTree.RefleshTree.
+        /// The type whose tables the tree lists; set by InquiryTableTree.RefreshTree.
         /// </summary>
         public static SurveyType SurveyType;
 

@@ -23,8 +23,7 @@ namespace ZENROVIA.Audit.Investigation.Operations
             // fails on a null reference.
             LemonNode node = o as LemonNode;
             FrmInquiryTableManager frm = node.TreeView.FindForm() as FrmInquiryTableManager;
-            SurveyType type = frm.SurverType;
-            frm.AddNewInquiryTable(type);
+            frm.AddNewInquiryTable(frm.SurverType);
         }
         #endregion
     }

@@ -52,7 +52,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         }
 
         #region public functions
-        public void RefleshItems(SurveyType surveyType)
+        public void RefreshItems(SurveyType surveyType)
         {
             itemsView.SurveyType = surveyType;
             InquiryItemCollection = InquiryService.FindAllInquiryItems(surveyType);

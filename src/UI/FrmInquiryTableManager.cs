@@ -80,11 +80,11 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// <summary>
         /// Backing field of SurverType.
         /// </summary>
-        private SurveyType af;
+        private SurveyType surveyType;
         /// <summary>
         /// Backing field of Flag.
         /// </summary>
-        private string ag;
+        private string flag;
         protected bool loadOver = false;
         #endregion
 
@@ -103,8 +103,8 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// </summary>
         public SurveyType SurverType
         {
-            get { return af; }
-            set { af = value; }
+            get { return surveyType; }
+            set { surveyType = value; }
         }
 
         /// <summary>
@@ -112,8 +112,8 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// </summary>
         public string Flag
         {
-            get { return ag; }
-            set { ag = value; }
+            get { return flag; }
+            set { flag = value; }
         }
         #endregion
 
@@ -186,12 +186,12 @@ namespace ZENROVIA.Audit.Investigation.UI
         {
             // EditValue must hold a SurveyType, because the cast fails on any other value or on
             // null.
-            SurveyType temp = (SurveyType)comBox.EditValue;
+            SurveyType chosenType = (SurveyType)comBox.EditValue;
             // The tree and item list are refreshed before the type is taken and the item cache is
             // replaced by the item list's collection, so all reflect the newly chosen type, and a
             // failed load leaves the previous type for new tables.
-            RefreshData(temp);
-            SurverType = temp;
+            RefreshData(chosenType);
+            SurverType = chosenType;
 
             // The cache is replaced on every type switch. Editors opened afterwards get the items
             // of the new type, while editors already open keep the set they were given.
@@ -462,10 +462,10 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// Both the folder tree and the item manager are reloaded for the same type so the two tabs
         /// stay consistent.
         /// </summary>
-        private void RefreshData(SurveyType surveryType)
+        private void RefreshData(SurveyType surveyType)
         {
-            inquiryTableTree.RefleshTree(surveryType);
-            ctrlInquiryItemManager1.RefleshItems(surveryType);
+            inquiryTableTree.RefreshTree(surveyType);
+            ctrlInquiryItemManager1.RefreshItems(surveyType);
         }
         #endregion
 
@@ -526,44 +526,44 @@ namespace ZENROVIA.Audit.Investigation.UI
 
                         // A null or empty department or year prints as blank. For example, both
                         // null gives "部门: \t预算年份: ".
-                        string tempStr = "部门: " + (string.IsNullOrEmpty(deptName) ? "" : deptName)    + "\t预算年份: " + (string.IsNullOrEmpty(budgetYear) ? "" : budgetYear);
+                        string deptAndYear = "部门: " + (string.IsNullOrEmpty(deptName) ? "" : deptName)    + "\t预算年份: " + (string.IsNullOrEmpty(budgetYear) ? "" : budgetYear);
                         wordApp.Style.Alignment = ZENROVIA.Office.Word.Alignment.Left;
                         wordApp.Style.FontSize = 12;
                         wordApp.Style.Bold = true;
                         wordApp.Style.Italic = false;
                         wordApp.Style.Underline = false;
                         wordApp.Style.FontName = "黑体";
-                        wordApp.Write(tempStr + "\r\n");
+                        wordApp.Write(deptAndYear + "\r\n");
                         wordApp.WriteParagraph();
                         foreach (DataRow r in dt.Rows)
                         {
-                            string q = r["Content"].ToString();
+                            string content = r["Content"].ToString();
                             wordApp.Style.FontSize = 12;
                             wordApp.Style.Bold = true;
                             wordApp.Style.FontName = "仿宋_GB2312";
-                            wordApp.Write(q);
+                            wordApp.Write(content);
                             wordApp.WriteParagraph();
 
-                            string a = "";
+                            string answerText = "";
                             // Each answer is written on its own tab-indented line. A BoolAnswer
                             // prints as 是 or 否, a StringAnswer prints its Content, and any other
                             // answer type is left out.
-                            List<ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.Answer> temp = r["Answers"] as List<ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.Answer>;
-                            for (int i = 0; i < temp.Count; i++)
+                            List<ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.Answer> answers = r["Answers"] as List<ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.Answer>;
+                            for (int i = 0; i < answers.Count; i++)
                             {
-                                if (temp[i] is ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer)
+                                if (answers[i] is ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer)
                                 {
-                                    ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer t = temp[i] as ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer;
-                                    a += "\t" + temp[i].Name + ":" + (t.Answer ? "是" : "否") + "\r\n";
+                                    ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer t = answers[i] as ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.BoolAnswer;
+                                    answerText += "\t" + answers[i].Name + ":" + (t.Answer ? "是" : "否") + "\r\n";
                                 }
-                                if (temp[i] is ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer)
+                                if (answers[i] is ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer)
                                 {
-                                    ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer t = temp[i] as ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer;
-                                    a += "\t" + temp[i].Name + ":" + t.Content + "\r\n";
+                                    ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer t = answers[i] as ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer.StringAnswer;
+                                    answerText += "\t" + answers[i].Name + ":" + t.Content + "\r\n";
                                 }
                             }
                             wordApp.Style.Bold = false;
-                            wordApp.Write(a);
+                            wordApp.Write(answerText);
                             wordApp.WriteParagraph();
                         }
                     }
@@ -780,8 +780,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
             // The user is asked to close Word first and can cancel here, before any survey is
             // built.
-            string msg="另存为Word之前请确保关闭所有的Word程序，是否继续？";
-            if (SysMessageBox.ShowQuestion(msg, "询问") != DialogResult.Yes)
+            if (SysMessageBox.ShowQuestion("另存为Word之前请确保关闭所有的Word程序，是否继续？", "询问") != DialogResult.Yes)
             {
                 return;
             }

@@ -37,10 +37,10 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// type is static on InquiryService and must be set before InitializeInquiryTableTree reads
         /// RootFolder.
         /// </summary>
-        public void RefleshTree(SurveyType surveryType)
+        public void RefreshTree(SurveyType surveyType)
         {
             this.Nodes.Clear();
-            InquiryService.SurveyType = surveryType;
+            InquiryService.SurveyType = surveyType;
             InitializeInquiryTableTree();
         }
     }
