@@ -41,7 +41,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         #region Constructors
         public ShowInquiryTableView(IInquiryTable inquiryTable)
         {
-            AddListViewColoums();
+            AddListViewColumns();
 
             this.InquiryTable = inquiryTable;
 
@@ -60,7 +60,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
         #endregion
 
-        #region Commond function
+        #region Common functions
 
         private void FillItemView()
         {
@@ -68,7 +68,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
             foreach (IInquiryItem item in inquiryTable.Items)
             {
-                ListViewItem lvItem = GreateItemView(item);
+                ListViewItem lvItem = CreateItemView(item);
                 // A null item stops the fill, so any items after it are not shown.
                 if (null == lvItem)
                     return;
@@ -98,7 +98,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             return strSurveyType;
         }
 
-        private ListViewItem GreateItemView(IInquiryItem item)
+        private ListViewItem CreateItemView(IInquiryItem item)
         {
             if (item == null)
                 return null;
@@ -117,7 +117,7 @@ namespace ZENROVIA.Audit.Investigation.UI
 
         #region Private function
 
-        private void AddListViewColoums()
+        private void AddListViewColumns()
         {
             this.View = View.Details;
             this.Columns.Add("内容", 270);
@@ -169,12 +169,8 @@ namespace ZENROVIA.Audit.Investigation.UI
 
             SelectedIndexChanged += new EventHandler(ShowInquiryTableView_SelectedIndexChanged);
 
-            // These flags add up to Keys.Up (2 | 4 | 32 = 38) with Control, so the shortcut is
-            // Ctrl+Up.
-            up.ShortcutKeys = (System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.RButton | Keys.MButton) | Keys.Space)
-                            | (System.Windows.Forms.Keys.Control));
-            // 8 | 32 = 40 is Keys.Down, so this is Ctrl+Down.
-            down.ShortcutKeys = (Keys)(((Keys.Back | Keys.Space) | Keys.Control));
+            up.ShortcutKeys = Keys.Control | Keys.Up;
+            down.ShortcutKeys = Keys.Control | Keys.Down;
 
             menu.Items.Add(up);
             menu.Items.Add(down);
@@ -332,11 +328,11 @@ namespace ZENROVIA.Audit.Investigation.UI
 
             // The key code is combined with the current modifiers and compared to the same values
             // as the menu shortcuts: Ctrl+Up and Ctrl+Down.
-            if ((e.KeyCode | Control.ModifierKeys) == ((System.Windows.Forms.Keys.RButton | Keys.MButton) | Keys.Space | (System.Windows.Forms.Keys.Control)))
+            if ((e.KeyCode | Control.ModifierKeys) == (Keys.Control | Keys.Up))
             {
                 ItemMoveUp();
             }
-            else if ((e.KeyCode | Control.ModifierKeys) == (Keys.Back | Keys.Space | (System.Windows.Forms.Keys.Control)))
+            else if ((e.KeyCode | Control.ModifierKeys) == (Keys.Control | Keys.Down))
             {
                 ItemMoveDown();
             }
