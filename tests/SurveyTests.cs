@@ -77,7 +77,7 @@ namespace Investigation.Tests
             AssertTall(Field<WrapLabel>(ctrl.ItemViews[1], "labelItemContent"));
             Assert.Null(Record.Exception(() => new WrapLabel { Width = 0, Text = "x" }));
             Assert.Null(Record.Exception(() => new TitleControl { Width = 0, Text = "x" }));
-            List<AnswerControl> answers = Field<List<AnswerControl>>(ctrl.ItemViews[2], "AnswerControlList");
+            List<AnswerControl> answers = Field<List<AnswerControl>>(ctrl.ItemViews[2], "answerControlList");
             Assert.Equal(new[] { "内控环节是否存在", "内控测试是否测试" }, answers.Cast<BoolAnswerControl>().Select(a => Field<Label>(a, "nameLabel").Text));
 
             int changes = 0;
@@ -171,7 +171,7 @@ namespace Investigation.Tests
             Survey survey = (Survey)new InquiryTable(Seed(SurveyType.InternalControlSurvey)).NewSurvey();
             SurveyControl answering = new SurveyControl(survey);
             Assert.Empty(Controls(answering).OfType<SurveyAuditItemControl>());
-            BoolAnswerControl exists = Field<List<AnswerControl>>(answering.ItemViews[1], "AnswerControlList").Cast<BoolAnswerControl>().First();
+            BoolAnswerControl exists = Field<List<AnswerControl>>(answering.ItemViews[1], "answerControlList").Cast<BoolAnswerControl>().First();
             Field<RadioButton>(exists, "yesRadioButton").Checked = true;
             answering.Commit();
             Assert.False(Field<RadioButton>(exists, "noRadioButton").Enabled);

@@ -55,7 +55,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
         /// <summary>
         /// 把控件显示的值写回答案。
         /// </summary>
-        public abstract void UpdateAnwer();
+        public abstract void UpdateAnswer();
 
         /// <summary>
         /// 设置为只读，不再接受输入。
@@ -63,7 +63,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
         public abstract void SetReadonly();
 
         /// <summary>
-        /// 结束编辑：输入焦点在本控件中时移到标题上。答案不会写回，由 UpdateAnwer 负责。
+        /// 结束编辑：输入焦点在本控件中时移到标题上。答案不会写回，由 UpdateAnswer 负责。
         /// </summary>
         public new void LostFocus()
         {

@@ -42,7 +42,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
 
         #region AnswerControl 成员
 
-        public override void UpdateAnwer()
+        public override void UpdateAnswer()
         {
             answer.Answer = this.yesRadioButton.Checked;
         }

@@ -58,7 +58,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
 
         #region AnswerControl 成员
 
-        public override void UpdateAnwer()
+        public override void UpdateAnswer()
         {
             // Nothing chosen leaves the answer as it was (null for a new answer).
             if (this.optionComboBox.SelectedIndex >= 0)

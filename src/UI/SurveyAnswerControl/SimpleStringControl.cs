@@ -55,7 +55,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyAnswerControl
 
         #region AnswerControl 成员
 
-        public override void UpdateAnwer()
+        public override void UpdateAnswer()
         {
             answer.Content = this.contentTextBox.Text;
         }

@@ -61,7 +61,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
             // Seeds the alternation so index 0 always lands in Panel1 whatever the count; with 5
             // items, i=4 goes left, i=3 right, down to i=0 left.
-            bool into1 = ((surveyAuditItemControls.Count % 2 == 0) ? true : false);
+            bool intoPanel2 = surveyAuditItemControls.Count % 2 == 0;
             int height=0;
             
             for (int i = surveyAuditItemControls.Count - 1; i >= 0; i--)
@@ -74,7 +74,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 
                 control.TabIndex = i;
                 
-                if (into1)
+                if (intoPanel2)
                     this.splitContainer1.Panel2.Controls.Add(control);
                 else{
                     this.splitContainer1.Panel1.Controls.Add(control);
@@ -83,7 +83,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                     // are the same height.
                     height +=control.Height;
                 }
-                into1 = !into1;
+                intoPanel2 = !intoPanel2;
             }
 
             // The split container is anchored, not docked, so its height must be set by hand; with

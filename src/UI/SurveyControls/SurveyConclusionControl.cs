@@ -33,10 +33,10 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
            
             InitializeAnswerControls();
-            InitilaizeAllControls();
+            InitializeAllControls();
         }
 
-         private void InitilaizeAllControls()
+         private void InitializeAllControls()
          {
              while (controlStack.Count > 0)
              {
@@ -86,7 +86,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
         {
             foreach (AnswerControl answerControl in answerControlList)
             {
-                answerControl.UpdateAnwer();
+                answerControl.UpdateAnswer();
             }
         }
 

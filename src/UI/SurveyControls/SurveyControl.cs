@@ -122,13 +122,13 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
         {
             // A synthetic item showing unit and year, shown first; it is not taken from
             // survey.Items and is not wired for changes.
-            ISurveyItem headerSuveryItem = new SurveyItem();
-            headerSuveryItem.Content = "预算单位：" +
+            ISurveyItem headerSurveyItem = new SurveyItem();
+            headerSurveyItem.Content = "预算单位：" +
                 deptName+
                 "      预算年份:"+ budgetYear;
 
             SurveyItemControl headerSurveyItemControl = 
-                new SurveyItemControl(headerSuveryItem);
+                new SurveyItemControl(headerSurveyItem);
             
             this.AddItemView(headerSurveyItemControl);
            
@@ -170,7 +170,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 {
                     InitializeConclusionControl();
 
-                    SetConlusionControlReadOnly();
+                    SetConclusionControlReadOnly();
                 }
             }
         }
@@ -234,7 +234,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
             }
         }
 
-        private void SetConlusionControlReadOnly()
+        private void SetConclusionControlReadOnly()
         {
             if(null!=surveyConclusionControl)
             surveyConclusionControl.SetReadOnly();
@@ -258,7 +258,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
         public void Commit()
         {
-            (((Survey)survey)).Commit();
+            ((Survey)survey).Commit();
             // The state is checked after Commit, so these branches follow the new state.
             if (survey.SurveyState == SurveyState.AnsweredNotScored)
             {
@@ -276,7 +276,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 if(surveyConclusionControl!=null)
                 surveyConclusionControl.UpdateSurveyConclusion();
                 surveyAuditorControl.UpdateSurveyAuditItems();
-                SetConlusionControlReadOnly();
+                SetConclusionControlReadOnly();
                 SetAuditorControlReadOnly();
             }
             ((Survey)survey).Save();

@@ -79,7 +79,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
         Label label2 = new Label();
         DevExpress.XtraEditors.SpinEdit txtScore = new DevExpress.XtraEditors.SpinEdit();
         WrapLabel labelItemContent = new WrapLabel();
-        List<AnswerControl> AnswerControlList = new List<AnswerControl>();
+        List<AnswerControl> answerControlList = new List<AnswerControl>();
         Stack<Control> controlStack = new Stack<Control>();
 
         /// <summary>
@@ -154,53 +154,36 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
             // An empty list leaves only the question label.
             foreach (Answer answer in surveyItem.Answsers)
             {
-                AnswerControl answerControl;
-
-                answerControl = AnswerControl.CreateControlForAnswer(answer);
+                AnswerControl answerControl = AnswerControl.CreateControlForAnswer(answer);
                 // Each answer change is forwarded to this control's AnswerChanged subscribers.
                 answerControl.AnswerChanged += new EventHandler(answerControl_AnswerChanged);
-                AnswerControlList.Add(answerControl);
+                answerControlList.Add(answerControl);
 
                 controlStack.Push(answerControl);
             }
         }
 
-        EventHandler answerChangedHandler;
-        /// <summary>
-        /// Subscribers are kept in one combined delegate; removing a handler that was never added
-        /// leaves it unchanged.
-        /// </summary>
-        public event EventHandler AnswerChanged
-        {
-            add
-            {
-                this.answerChangedHandler = (EventHandler)Delegate.Combine(this.answerChangedHandler, value);
-            }
-            remove
-            {
-                this.answerChangedHandler = (EventHandler)Delegate.Remove(this.answerChangedHandler, value);
-            }
-        }
+        public event EventHandler AnswerChanged;
         public void answerControl_AnswerChanged(object sender, EventArgs e)
         {
-            if (this.answerChangedHandler != null)
+            if (this.AnswerChanged != null)
             {
                 // sender stays the answer control that changed, not this item.
-                this.answerChangedHandler(sender, e);
+                this.AnswerChanged(sender, e);
             }
         }
         public void UpdateSurveyItemAnswer()
         {
-            foreach (AnswerControl answerControl in AnswerControlList)
+            foreach (AnswerControl answerControl in answerControlList)
             {
                 // Writes each control's input back to its answer.
-                answerControl.UpdateAnwer();
+                answerControl.UpdateAnswer();
             }
         }
 
         public void SetAnswerControlReadOnly()
         {
-            foreach (AnswerControl answerControl in AnswerControlList)
+            foreach (AnswerControl answerControl in answerControlList)
             {
                 answerControl.SetReadonly();
             }
@@ -208,7 +191,7 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
 
         public void LostFocus()
         {
-            foreach (AnswerControl answerControl in AnswerControlList)
+            foreach (AnswerControl answerControl in answerControlList)
             {
                 answerControl.LostFocus();
             }

@@ -59,13 +59,11 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 return;
             Graphics g = label.CreateGraphics();
             int totalHeight = 0;
-            int totalCount = 0;
             foreach (string line in strLines)
             {
                 string s = line.Trim('\r');
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
                 totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
-                totalCount += count;
             }
             g.Dispose();
             // Raises SizeChanged, which calls this again; the second pass computes the same size,

@@ -45,14 +45,12 @@ namespace ZENROVIA.Audit.Investigation.UI.SurveyControls
                 return;
             Graphics g = label.CreateGraphics();
             int totalHeight = 0;
-            int totalCount = 0;
             foreach (string line in strLines)
             {
                 string s = line.Trim('\r');
                 // Rows per line: measured width / label width + 1, e.g. 500 px in 200 px gives 3.
                 int count = TextRenderer.MeasureText(g, s, label.Font).Width / width + 1;
                 totalHeight += TextRenderer.MeasureText(g, s, label.Font).Height * count;
-                totalCount += count;
             }
             g.Dispose();
             label.Size = new Size(width, totalHeight);
