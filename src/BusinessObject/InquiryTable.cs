@@ -114,10 +114,10 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
                     string[] array = inquiryItemDTO.Content.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                     if (array.Length > 1)
                     {
-                        InquiryItemDTO m_InquiryItemDTO = new InquiryItemDTO();
-                        m_InquiryItemDTO.Content = array[0];
+                        InquiryItemDTO splitItemDTO = new InquiryItemDTO();
+                        splitItemDTO.Content = array[0];
                         inquiryItemDTO.Content = array[1];
-                        InquiryItem newItem = new InquiryItem(m_InquiryItemDTO);
+                        InquiryItem newItem = new InquiryItem(splitItemDTO);
                         // The split-off item goes into items but not clonedItems, so an UndoChange
                         // before any save removes it.
                         items.Add(newItem);
@@ -151,7 +151,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         /// <summary>
         /// 发布时设置调查项目中回答对象的调查人信息
         /// </summary>
-        private void SetIntenderReplyForInquiryItem()
+        private void SetIntendedReplyForInquiryItem()
         {
             List<IntendedReply> replies = new List<IntendedReply>();
             if (this.SurveyType == SurveyType.InternalControlSurvey)
@@ -226,7 +226,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             }
             else
             {
-                if (folder.ExitedSameNameInquiryTable(this))
+                if (folder.ExistedSameNameInquiryTable(this))
                     throw new ArgumentException("相同名称的表已存在，请更改表名称后保存。");
 
                 FlushToDTO();
@@ -281,7 +281,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         /// </summary>
         public void ReleaseToSurvey()
         {
-            SetIntenderReplyForInquiryItem();
+            SetIntendedReplyForInquiryItem();
             foreach (var item in departmentList)
             {
                 Survey survey = new Survey(this, item);
@@ -311,7 +311,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
 
         public ISurvey NewSurvey()
         {
-            SetIntenderReplyForInquiryItem();
+            SetIntendedReplyForInquiryItem();
             return new Survey(this);
         }
 

@@ -125,7 +125,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         /// <summary>
         /// Checks only tables already loaded into leaves; it does not trigger the lazy load.
         /// </summary>
-        public bool ExitedInquiryTableWithName(string name)
+        public bool ExistedInquiryTableWithName(string name)
         {
             foreach (IInquiryTable leaf in leaves)
             {
@@ -136,7 +136,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             return false;
         }
 
-        public bool ExitedSameNameInquiryTable(IInquiryTable inquiryTable)
+        public bool ExistedSameNameInquiryTable(IInquiryTable inquiryTable)
         {
             foreach (IInquiryTable leaf in leaves)
             {
@@ -150,7 +150,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         public override ILeaf AddLeaf(ILeaf leaf)
         {
             // Duplicate titles within the folder are refused before the table is attached.
-            if (ExitedInquiryTableWithName(leaf.Name))
+            if (ExistedInquiryTableWithName(leaf.Name))
                 throw new ArgumentException("相同名称的表已存在。");
 
             ((InquiryTable)leaf).ParentID = this.m_InquiryTableFolderDTO.FolderId;

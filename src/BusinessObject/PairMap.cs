@@ -8,17 +8,17 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
     class PairMap
     {
         //建立键值对
-        public void AddPair(object h1, object w1)
+        public void AddPair(object key, object value)
         {
             // Each object may belong to only one pair, on either side; a conflicting pair is
             // ignored. A null argument makes Hashtable throw.
-            if (keyvalue.Contains(h1)
-                || keyvalue.Contains(w1)
-                || valuekey.Contains(h1)
-                || valuekey.Contains(w1))
+            if (keyvalue.Contains(key)
+                || keyvalue.Contains(value)
+                || valuekey.Contains(key)
+                || valuekey.Contains(value))
                 return;
-            keyvalue.Add(h1, w1);
-            valuekey.Add(w1, h1);
+            keyvalue.Add(key, value);
+            valuekey.Add(value, key);
         }
 
         //获取配对项

@@ -49,7 +49,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             // Empty XML fields leave the defaults: no items, no audit items and a null conclusion.
             if (!String.IsNullOrEmpty(dto.SurveyItems))
             {
-                List<SurveyItem> list = (List<SurveyItem>)XmlSerializationHelper.Deserialize<List<SurveyItem>>(dto.SurveyItems);
+                List<SurveyItem> list = XmlSerializationHelper.Deserialize<List<SurveyItem>>(dto.SurveyItems);
                 foreach (SurveyItem item in list)
                 {
                     items.Add(item);
@@ -57,11 +57,11 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
             }
             if (!String.IsNullOrEmpty(dto.SurveyAuditItems))
             {
-                surveyAuditItems = (List<SurveyAuditItem>)XmlSerializationHelper.Deserialize<List<SurveyAuditItem>>(dto.SurveyAuditItems);
+                surveyAuditItems = XmlSerializationHelper.Deserialize<List<SurveyAuditItem>>(dto.SurveyAuditItems);
             }
             if (!String.IsNullOrEmpty(dto.SurveyConclusion))
             {
-                surveyConclusion = (SurveyConclusion)XmlSerializationHelper.Deserialize<SurveyConclusion>(dto.SurveyConclusion);
+                surveyConclusion = XmlSerializationHelper.Deserialize<SurveyConclusion>(dto.SurveyConclusion);
             }
         }
 
@@ -226,8 +226,8 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject
         {
             // The DTO must be refreshed from the object before it is sent to the service.
             FlushToDTO();
-            IInvestigationService colService = (IInvestigationService)ServiceFactory.Instance.GetService<IBudgetCommonService>();
-            colService.UpdateSurvey(m_SurveyDTO);
+            IInvestigationService investigationService = (IInvestigationService)ServiceFactory.Instance.GetService<IBudgetCommonService>();
+            investigationService.UpdateSurvey(m_SurveyDTO);
             base.Save();
         }
         /// <summary>

@@ -16,7 +16,7 @@ namespace ZENROVIA.Audit.Investigation.Interface
             get;
         }
         void AddItem(IInquiryItem item);
-        void Remove(IInquiryItem service);
+        void Remove(IInquiryItem item);
         IInquiryItem CreateItem();
         event EventHandler<InquirySetChangedEventArgs> OnRemoved;
         event EventHandler<InquirySetChangedEventArgs> OnAdded;

@@ -63,7 +63,7 @@ namespace ZENROVIA.Audit.Investigation.UI
                 return;
             }
             // A new table must not take the name of a table that its folder holds.
-            if (IsNew && ((InquiryTableFolder)((InquiryTable)inquiryTable).Parent).ExitedInquiryTableWithName(title))
+            if (IsNew && ((InquiryTableFolder)((InquiryTable)inquiryTable).Parent).ExistedInquiryTableWithName(title))
             {
                 SysMessageBox.ShowWarning("相同名称的表已存在，请更改表名称。", "提示");
                 return;

@@ -36,7 +36,7 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer
         {
             // Each reply type maps to one answer subclass; an unknown type yields null, which
             // callers add to their lists as is.
-            switch ((ReplyType)reply.AnswerType)
+            switch (reply.AnswerType)
             {
                 case ReplyType.Bool:
                     return new BoolAnswer(reply.Name);
@@ -90,11 +90,11 @@ namespace ZENROVIA.Audit.Investigation.BusinessObject.SurveyAnswer
         {
         }
 
-        public EnumAnswer(IntendedReply replay)
-            : base(replay.Name)
+        public EnumAnswer(IntendedReply reply)
+            : base(reply.Name)
         {
             // Shares the template's list instance rather than copying it.
-            opertionValues = (replay).OpertionValues;
+            opertionValues = reply.OpertionValues;
         }
 
         private string answer;
