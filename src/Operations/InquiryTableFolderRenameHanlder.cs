@@ -29,9 +29,9 @@ namespace ZENROVIA.Audit.Investigation.Operations
             LemonNode node = o as LemonNode;
             folder = node.Node as InquiryTableFolder;
 
-            TreeView _tree = ((TreeNode)node).TreeView;
-            _tree.LabelEdit = true;
-            _tree.AfterLabelEdit += new NodeLabelEditEventHandler(TreeView_AfterLabelEdit);
+            TreeView tree = ((TreeNode)node).TreeView;
+            tree.LabelEdit = true;
+            tree.AfterLabelEdit += new NodeLabelEditEventHandler(TreeView_AfterLabelEdit);
             ((TreeNode)node).BeginEdit();
         }
         private void TreeView_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
@@ -77,7 +77,7 @@ namespace ZENROVIA.Audit.Investigation.Operations
             // afterwards.
             TreeView tree = sender as TreeView;
             tree.AfterLabelEdit -= new NodeLabelEditEventHandler(TreeView_AfterLabelEdit);
-            tree.LabelEdit = false; ;
+            tree.LabelEdit = false;
         }
         #endregion
     }

@@ -187,7 +187,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         }
         #endregion
 
-        #region IEditor implementation
+        #region Events
         /// <summary>
         /// The new modifier hides any inherited member with the same name. Code that holds this
         /// control through a base-class reference will not reach these events.

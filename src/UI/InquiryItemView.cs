@@ -149,7 +149,7 @@ namespace ZENROVIA.Audit.Investigation.UI
         }
 
         #endregion
-        #region IEditor implementation
+        #region Events
         public event EventHandler<SetViewChangedEventArgs> OnChanged;
         #endregion
     }

@@ -88,12 +88,12 @@ namespace ZENROVIA.Audit.Investigation.UI
         public bool changedNotSave = false;
 
         #region 构造函数
-        public InquiryTableView(IInquiryTable inquiryTable, IInquirySet inquiryItemCollecion)
+        public InquiryTableView(IInquiryTable inquiryTable, IInquirySet inquiryItemCollection)
         {
             //初始化界面
             this.inquiryTable = inquiryTable;
             this.Text = inquiryTable.Title;
-            allInquiryItems = inquiryItemCollecion;
+            allInquiryItems = inquiryItemCollection;
 
            
             InitialInquiryTableView();
@@ -159,13 +159,13 @@ namespace ZENROVIA.Audit.Investigation.UI
         /// <summary>
         /// 更新取出item后表样里的内容是否正确，此方法暂时不用。
         /// </summary>
-        /// <param name="inquiryItemColletion"></param>
-        void UpdateInquiryTableItems(IInquirySet inquiryItemColletion)
+        /// <param name="inquiryItemCollection"></param>
+        void UpdateInquiryTableItems(IInquirySet inquiryItemCollection)
         {
             if (inquiryTable.Items.Count < 1)
                 return;
 
-            if (inquiryItemColletion.Items.Contains(inquiryTable.Items[0]))
+            if (inquiryItemCollection.Items.Contains(inquiryTable.Items[0]))
                 return;
             
             int i = inquiryTable.Items.Count;
@@ -173,7 +173,7 @@ namespace ZENROVIA.Audit.Investigation.UI
             // This walks backwards and replaces each item by its ID from the given collection.
             while (i > 0)
             {
-                inquiryTable.Items[i-1] = ((InquiryItemCollection)inquiryItemColletion).FindItemByID(((InquiryItem)inquiryTable.Items[i-1]).ID);
+                inquiryTable.Items[i-1] = ((InquiryItemCollection)inquiryItemCollection).FindItemByID(((InquiryItem)inquiryTable.Items[i-1]).ID);
                 i--;
             }
         }
